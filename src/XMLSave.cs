@@ -264,14 +264,14 @@ namespace SQLQueryAgent
                     e = ex;
                     i = 0;
 
-                    // The loop still advances i after RemoveChild, so the node that slides into
-                    // the removed slot is skipped; two adjacent <font> nodes would leave one
-                    // behind.
+                    // i advances only past kept nodes, since the next node slides into the slot
+                    // of a removed one.
                     while (i < xmlSettingsDoc.GetElementsByTagName("settings").Item(0).ChildNodes.Count)
                     {
                         if (xmlSettingsDoc.GetElementsByTagName("settings").Item(0).ChildNodes[i].Name == "font")
                             xmlSettingsDoc.GetElementsByTagName("settings").Item(0).RemoveChild(xmlSettingsDoc.GetElementsByTagName("settings").Item(0).ChildNodes[i]);
-                        i++;
+                        else
+                            i++;
                     }
 
                     // This save writes the document with the old block already removed; the final
@@ -389,13 +389,13 @@ namespace SQLQueryAgent
                     e = ex;
                     i = 0;
 
-                    // Same index-skipping behaviour as the <font> removal loop applies to adjacent
-                    // <syntax> nodes.
+                    // As in the <font> removal loop, i advances only past kept nodes.
                     while (i < xmlSettingsDoc.GetElementsByTagName("settings").Item(0).ChildNodes.Count)
                     {
                         if (xmlSettingsDoc.GetElementsByTagName("settings").Item(0).ChildNodes[i].Name == "syntax")
                             xmlSettingsDoc.GetElementsByTagName("settings").Item(0).RemoveChild(xmlSettingsDoc.GetElementsByTagName("settings").Item(0).ChildNodes[i]);
-                        i++;
+                        else
+                            i++;
                     }
 
                     xmlSettingsDoc.Save(XMLFile);

@@ -273,7 +273,7 @@ namespace SQLQueryAgent
                     lblQuery_State.Text = "Abfrage ausgeführt";
                 }
                 else
-                    dgvQueryResult.DataSource = "";
+                    dgvQueryResult.DataSource = null;
                 
                 // A connection is opened for each query and closed as soon as the result is read.
                 privSQLConnection.Disconnect();
@@ -343,7 +343,7 @@ namespace SQLQueryAgent
                 // A new connection clears the editor, the grid and the tree, so nothing from the
                 // old database remains on screen.
                 rtbQuery.Text = "";
-                this.dgvQueryResult.DataSource = "";
+                this.dgvQueryResult.DataSource = null;
                 lblQuery_State.Text = "Bereit";
                 // The tree is cleared and the server node added again, since the reload needs at
                 // least one node to run.
@@ -384,10 +384,8 @@ namespace SQLQueryAgent
             // i is the last space before the caret in the newline-flattened text, or -1 if none;
             // newlines count as spaces so both lengths and offsets stay aligned with the box text.
             i = newText.Substring(0, SelStart).LastIndexOf(" ");
-            // j looks at the whole text, not just the part before the caret, so an opening bracket
-            // anywhere after the current word also ends the method here without colouring
-            // anything.
-            j = newText.LastIndexOf("(");
+            // j is the last opening bracket before the caret; a word right after it is not coloured.
+            j = newText.Substring(0, SelStart).LastIndexOf("(");
 
             if (j > i)
             {
@@ -396,7 +394,7 @@ namespace SQLQueryAgent
 
             // With no space and no bracket the whole text is one word, so newText is kept as it is
             // and starts at offset 0.
-            if (j < 0 && i < 0 && newText.Trim().Length > 0)
+            if (j < 0 && i < 0 && newText.Trim().Length > 0 && newText.IndexOf(" ") < 0)
             {
                 Application.DoEvents();
             }
@@ -411,14 +409,12 @@ namespace SQLQueryAgent
             if (newText.Trim().Length <= 0)
                 return;
 
-            // Lookups use ArrayList.IndexOf, which compares exactly and is case sensitive, so
-            // "SELECT" is not found in a list holding "select" on this path.
+            // The lists hold lower-case words, so the word is looked up in lower case.
+            newText = newText.ToLower();
             if (privHighlightSQLElements.IndexOf(newText) < 0 && privHighlightTSQLElements.IndexOf(newText) < 0 && privHighlightSQLVariables.IndexOf(newText) < 0)
             {
-                // When i is 0 or 1 the word is taken to start at offset 0 rather than i + 1; a
-                // word after a space at offset 0 or 1 is therefore recoloured from the start of
-                // the text.
-                if (i > 1)
+                // Without a space before it the word starts at offset 0, otherwise at i + 1.
+                if (i >= 0)
                 {
                     myRichTextBox.SelectionStart = i + 1;
                     myRichTextBox.SelectionLength = newText.Length;
@@ -459,7 +455,7 @@ namespace SQLQueryAgent
                     ElementColor3 = Color.FromArgb(255, 0, 255);
                 }
 
-                if (i > 1)
+                if (i >= 0)
                 {
                     if (privHighlightSQLElements.IndexOf(newText) >= 0)
                     {
@@ -497,8 +493,6 @@ namespace SQLQueryAgent
                     // Nothing is coloured when the box holds only whitespace.
                     if (myRichTextBox.Text.Trim().Length > 0)
                     {
-                        // Only this start-of-text branch lowercases the word before the lookup, so
-                        // the first word matches whatever its case.
                         newText = newText.Substring(0, newText.Length).ToLower();
                         if (privHighlightSQLElements.IndexOf(newText) >= 0)
                         {
@@ -565,16 +559,17 @@ namespace SQLQueryAgent
                     this.SyntaxHighlight(myRtb, privHighlightColors);
                     i++;
 
-                    // The loop stops once i reaches the last space; a word after the final space
-                    // is not reached by this loop.
+                    // The loop stops once i reaches the last space; the word after the final space
+                    // is coloured below, with the caret at the end of the text.
                     if (i >= newText.LastIndexOf(" "))
                         end = true;
                 }
 
-                // The caret goes back to where the user had it; a caret at 0 stays wherever the
-                // loop left it.
-                if (SelStart > 0)
-                    myRtb.SelectionStart = SelStart;
+                myRtb.SelectionStart = newText.Length;
+                this.SyntaxHighlight(myRtb, privHighlightColors);
+
+                // The caret goes back to where the user had it.
+                myRtb.SelectionStart = SelStart;
             }
         }
         /// <summary>
@@ -705,7 +700,7 @@ namespace SQLQueryAgent
                         lblQuery_State.Text = "Abfrage ausgeführt";
                     }
                     else
-                        dgvQueryResult.DataSource = "";
+                        dgvQueryResult.DataSource = null;
 
                     privSQLConnection.Disconnect();
                 }
