@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using SQLQueryAgent;
 using Xunit;
@@ -74,6 +75,30 @@ namespace SQLQueryAgent.Tests
                 Assert.Equal(Color.Green.ToArgb(), ColorAt(editor, 0, 6));
                 Assert.Equal(editor.ForeColor.ToArgb(), ColorAt(editor, 7, 2));
                 Assert.Equal(Color.Green.ToArgb(), ColorAt(editor, 10, 4));
+            }
+        }
+
+        [Fact]
+        public void KeywordListsComeFromSyntaxXmlBesideTheProgram()
+        {
+            string syntax = Path.Combine(Application.StartupPath, "syntax.xml");
+            File.WriteAllText(syntax, "<syntax><sql>kunde</sql><vars>zahl</vars></syntax>");
+            try
+            {
+                using (frmMain main = StartMain(Cancel))
+                {
+                    RichTextBox editor = Get<RichTextBox>(main, "rtbQuery");
+                    Color[] colors = Get<Color[]>(main, "privHighlightColors");
+                    Type(editor, "kunde select zahl sp_tables");
+                    Assert.Equal(colors[0].ToArgb(), ColorAt(editor, 0, 5));
+                    Assert.Equal(editor.ForeColor.ToArgb(), ColorAt(editor, 6, 6));
+                    Assert.Equal(colors[2].ToArgb(), ColorAt(editor, 13, 4));
+                    Assert.Equal(colors[1].ToArgb(), ColorAt(editor, 18, 9));
+                }
+            }
+            finally
+            {
+                File.Delete(syntax);
             }
         }
     }
