@@ -20,6 +20,7 @@ namespace SQLQueryAgent
         private string privServer;
         SQLConnection.DatabaseTypes privDatabaseType;
         private string privDatabase;
+        private bool privUseTrustedConnection;
 
         private GroupBox gbxDbData;
         private Label lblSQLServer_File;
@@ -92,6 +93,7 @@ namespace SQLQueryAgent
             this.txtSQL_Passwort.Text = this.Password;
             this.txtSQL_Server.Text = this.Server;
             this.txtSQL_User.Text = this.Username;
+            this.cbxTrustedConnection.Checked = this.privUseTrustedConnection;
         }
 
         #endregion
@@ -327,6 +329,7 @@ namespace SQLQueryAgent
         public bool UseTrustedConnection
         {
             get { return this.cbxTrustedConnection.Checked; }
+            set { this.privUseTrustedConnection = value; }
         }
 
         #endregion
@@ -341,6 +344,7 @@ namespace SQLQueryAgent
         private void cmdLogin_Click(object sender, EventArgs e)
         {
             SQLConnection.DatabaseTypes myType;
+            string myDatabase;
 
             // The index order must match the Items order added in frmLogin_Load.
             switch (this.cbxDatabaseType.SelectedIndex)
@@ -362,17 +366,18 @@ namespace SQLQueryAgent
             // For Access the server box holds the file path and also serves as the database;
             // server types connect with an empty database name.
             if (myType == SQLConnection.DatabaseTypes.Access)
-                this.privDatabase = this.txtSQL_Server.Text;
+                myDatabase = this.txtSQL_Server.Text;
             else
-                this.privDatabase = "";
+                myDatabase = "";
 
             // Nothing is stored and the dialog stays open unless the test connection succeeds.
-            if (this.privSQL_Connection.TryConnectDB(this.txtSQL_Server.Text, this.privDatabase, myType, this.txtSQL_User.Text, txtSQL_Passwort.Text, this.cbxTrustedConnection.Checked))
+            if (this.privSQL_Connection.TryConnectDB(this.txtSQL_Server.Text, myDatabase, myType, this.txtSQL_User.Text, txtSQL_Passwort.Text, this.cbxTrustedConnection.Checked))
             {
                 this.privServer = this.txtSQL_Server.Text;
                 this.privUsername = this.txtSQL_User.Text;
                 this.privPassword = this.txtSQL_Passwort.Text;
                 this.privDatabaseType = myType;
+                this.privDatabase = myDatabase;
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             }
@@ -449,6 +454,8 @@ namespace SQLQueryAgent
                 if (myResult == DialogResult.OK)
                     this.txtSQL_Server.Text = myOpenDialog.FileName;
             }
+
+            myOpenDialog.Dispose();
         }
 
         private void frmLogin_KeyUp(object sender, KeyEventArgs e)

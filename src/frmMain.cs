@@ -261,7 +261,7 @@ namespace SQLQueryAgent
             }
 
             // A blank query counts as a failure here and shows the same connection error text.
-            if (privSQLConnection.Connect(privServer, privDatabase, privDatabaseType, privUsername, privPassword, privUseWindowsAuthentication) && rtbQuery.Text.Trim().Length > 0)
+            if (rtbQuery.Text.Trim().Length > 0 && privSQLConnection.Connect(privServer, privDatabase, privDatabaseType, privUsername, privPassword, privUseWindowsAuthentication))
             {
                 dtResult = privSQLConnection.ExecQuery(rtbQuery.Text);
 
@@ -329,6 +329,7 @@ namespace SQLQueryAgent
             myLogin.Server = this.privServer;
             myLogin.DatabaseType = this.privDatabaseType;
             myLogin.Database = this.privDatabase;
+            myLogin.UseTrustedConnection = this.privUseWindowsAuthentication;
 
             DialogResult myRes = myLogin.ShowDialog();
 
