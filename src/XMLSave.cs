@@ -203,7 +203,6 @@ namespace SQLQueryAgent
             xmlSettingsDoc.XmlResolver = null;
             System.Xml.XmlNodeList nodes;
             int i = 0;
-            Exception e;
             XmlNode fontNode;
             XmlElement fontElement;
 
@@ -259,9 +258,8 @@ namespace SQLQueryAgent
                     nodes.Item(0)["size"].InnerText = Settings["size"].ToString();
                     nodes.Item(0)["style"].InnerText = Settings["style"].ToString();
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    e = ex;
                     i = 0;
 
                     // i advances only past kept nodes, since the next node slides into the slot
@@ -331,9 +329,8 @@ namespace SQLQueryAgent
             xmlSettingsDoc.XmlResolver = null;
             System.Xml.XmlNodeList nodes;
             int i = 0;
-            Exception e;
-            XmlNode fontNode;
-            XmlElement fontElement;
+            XmlNode syntaxNode;
+            XmlElement syntaxElement;
 
             if (File.Exists(XMLFile) == false)
             {
@@ -384,9 +381,8 @@ namespace SQLQueryAgent
                     nodes.Item(0)["color_tsql"].InnerText = Settings["color_tsql"].ToString();
                     nodes.Item(0)["color_vars"].InnerText = Settings["color_vars"].ToString();
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    e = ex;
                     i = 0;
 
                     // As in the <font> removal loop, i advances only past kept nodes.
@@ -400,45 +396,45 @@ namespace SQLQueryAgent
 
                     xmlSettingsDoc.Save(XMLFile);
 
-                    fontNode = xmlSettingsDoc.CreateNode(XmlNodeType.Element, "syntax", "");
+                    syntaxNode = xmlSettingsDoc.CreateNode(XmlNodeType.Element, "syntax", "");
 
                     //Hinzufügen der Sub-Elemente des <syntax>-Knotens
-                    fontElement = xmlSettingsDoc.CreateElement("color_sql");
-                    fontElement.InnerText = Settings["color_sql"].ToString();
-                    fontNode.AppendChild(fontElement);
+                    syntaxElement = xmlSettingsDoc.CreateElement("color_sql");
+                    syntaxElement.InnerText = Settings["color_sql"].ToString();
+                    syntaxNode.AppendChild(syntaxElement);
 
-                    fontElement = xmlSettingsDoc.CreateElement("color_tsql");
-                    fontElement.InnerText = Settings["color_tsql"].ToString();
-                    fontNode.AppendChild(fontElement);
+                    syntaxElement = xmlSettingsDoc.CreateElement("color_tsql");
+                    syntaxElement.InnerText = Settings["color_tsql"].ToString();
+                    syntaxNode.AppendChild(syntaxElement);
 
-                    fontElement = xmlSettingsDoc.CreateElement("color_vars");
-                    fontElement.InnerText = Settings["color_vars"].ToString();
-                    fontNode.AppendChild(fontElement);
+                    syntaxElement = xmlSettingsDoc.CreateElement("color_vars");
+                    syntaxElement.InnerText = Settings["color_vars"].ToString();
+                    syntaxNode.AppendChild(syntaxElement);
 
                     //Den <syntax>-Knoten als Child-Element von <settings> anfügen
-                    xmlSettingsDoc.DocumentElement.AppendChild(fontNode);
+                    xmlSettingsDoc.DocumentElement.AppendChild(syntaxNode);
                 }
             }
             else
             {
                 //Ein neuer <syntax>-Knoten wird erzeugt
-                fontNode = xmlSettingsDoc.CreateNode(XmlNodeType.Element, "syntax", "");
+                syntaxNode = xmlSettingsDoc.CreateNode(XmlNodeType.Element, "syntax", "");
 
                 //Hinzufügen der Sub-Elemente des <syntax>-Knotens
-                fontElement = xmlSettingsDoc.CreateElement("color_sql");
-                fontElement.InnerText = Settings["color_sql"].ToString();
-                fontNode.AppendChild(fontElement);
+                syntaxElement = xmlSettingsDoc.CreateElement("color_sql");
+                syntaxElement.InnerText = Settings["color_sql"].ToString();
+                syntaxNode.AppendChild(syntaxElement);
 
-                fontElement = xmlSettingsDoc.CreateElement("color_tsql");
-                fontElement.InnerText = Settings["color_tsql"].ToString();
-                fontNode.AppendChild(fontElement);
+                syntaxElement = xmlSettingsDoc.CreateElement("color_tsql");
+                syntaxElement.InnerText = Settings["color_tsql"].ToString();
+                syntaxNode.AppendChild(syntaxElement);
 
-                fontElement = xmlSettingsDoc.CreateElement("color_vars");
-                fontElement.InnerText = Settings["color_vars"].ToString();
-                fontNode.AppendChild(fontElement);
+                syntaxElement = xmlSettingsDoc.CreateElement("color_vars");
+                syntaxElement.InnerText = Settings["color_vars"].ToString();
+                syntaxNode.AppendChild(syntaxElement);
 
                 //Den <syntax>-Knoten als Child-Element von <settings> anfügen
-                xmlSettingsDoc.DocumentElement.AppendChild(fontNode);
+                xmlSettingsDoc.DocumentElement.AppendChild(syntaxNode);
             }
 
             xmlSettingsDoc.Save(XMLFile);
