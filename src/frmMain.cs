@@ -25,12 +25,11 @@ namespace SQLQueryAgent
             frmLogin myLogin = new frmLogin();
             DialogResult myRes;
             XMLSave myXmlSave = new XMLSave();
-            Hashtable htFont = new Hashtable();
-            Hashtable htSyntax = new Hashtable();
+            Hashtable htFont;
+            Hashtable htSyntax;
             Font myFont;
             FontStyle myFontStyle;
             float myFontSize;
-            ArrayList myArrList = new ArrayList();
 
             // The handler is attached before any connect or query so that error messages from the
             // first tree load already reach the status label.
@@ -249,7 +248,7 @@ namespace SQLQueryAgent
 
         private void tsbDoQuery_Click(object sender, EventArgs e)
         {
-            DataTable dtResult = new DataTable();
+            DataTable dtResult;
 
             // No connection is tried when the server, user name and password are all blank, or
             // when no database has been chosen.
@@ -320,7 +319,6 @@ namespace SQLQueryAgent
         private void tsbReconnect_Click(object sender, EventArgs e)
         {
             frmLogin myLogin = new frmLogin();
-            ArrayList myArrList = new ArrayList();
 
             // The dialog opens with the current values so that only changed fields need to be
             // typed.
@@ -660,7 +658,7 @@ namespace SQLQueryAgent
         {
             bool found = false;
             string sql = "";
-            DataTable dtResult = new DataTable();
+            DataTable dtResult;
 
             // Only table nodes start a query: level 2 on a server, level 1 in an Access file.
             if (privDatabaseType == SQLConnection.DatabaseTypes.MySQL || privDatabaseType == SQLConnection.DatabaseTypes.MsSQL)
@@ -716,7 +714,7 @@ namespace SQLQueryAgent
         /// event to reload treeview content with selected database</summary>
         private void tsbReloadTreeView_Click(object sender, EventArgs e)
         {
-            ArrayList arrDbs, myArrList = new ArrayList();
+            ArrayList arrTables, arrDatabases;
             int i, j;
 
             // An empty tree means no login has taken place, so nothing is loaded.
@@ -729,25 +727,24 @@ namespace SQLQueryAgent
             {
                 // A server lists all of its databases, and the tables of each database are fetched
                 // with their own call.
-                myArrList = privSQLConnection.GetDatabases(this.privServer, privDatabaseType, privUsername, privPassword, privUseWindowsAuthentication);
+                arrDatabases = privSQLConnection.GetDatabases(this.privServer, privDatabaseType, privUsername, privPassword, privUseWindowsAuthentication);
 
                 tvDatabases.Nodes.Add(privSQLConnection.Serverinfo);
 
-                if (myArrList != null)
+                if (arrDatabases != null)
                 {
-                    for (i = 0; i < myArrList.Count; i++)
+                    for (i = 0; i < arrDatabases.Count; i++)
                     {
-                        arrDbs = new ArrayList();
-                        arrDbs = privSQLConnection.GetTables(this.privServer, myArrList[i].ToString(), privDatabaseType, privUsername, privPassword, privUseWindowsAuthentication);
+                        arrTables = privSQLConnection.GetTables(this.privServer, arrDatabases[i].ToString(), privDatabaseType, privUsername, privPassword, privUseWindowsAuthentication);
                         // The database node is added before its tables, so index i is the same in
-                        // myArrList and in the server node's child list.
-                        this.tvDatabases.Nodes[0].Nodes.Add(myArrList[i].ToString());
+                        // arrDatabases and in the server node's child list.
+                        this.tvDatabases.Nodes[0].Nodes.Add(arrDatabases[i].ToString());
 
-                        if (arrDbs != null)
+                        if (arrTables != null)
                         {
-                            for (j = 0; j < arrDbs.Count; j++)
+                            for (j = 0; j < arrTables.Count; j++)
                             {
-                                this.tvDatabases.Nodes[0].Nodes[i].Nodes.Add(arrDbs[j].ToString());
+                                this.tvDatabases.Nodes[0].Nodes[i].Nodes.Add(arrTables[j].ToString());
                                 this.tvDatabases.Nodes[0].Nodes[i].Nodes[j].ImageKey = "Table";
                                 this.tvDatabases.Nodes[0].Nodes[i].Nodes[j].SelectedImageIndex = 1;
                             }
@@ -755,9 +752,6 @@ namespace SQLQueryAgent
 
                         this.tvDatabases.Nodes[0].Nodes[i].ImageKey = "Database";
                         this.tvDatabases.Nodes[0].Nodes[i].SelectedImageIndex = 0;
-                        // Each database gets a new table list; a null list leaves that database
-                        // node with no children.
-                        arrDbs = null;
                     }
                 }
             }
@@ -765,19 +759,18 @@ namespace SQLQueryAgent
             {
                 if (privDatabaseType == SQLConnection.DatabaseTypes.Access)
                 {
-                    arrDbs = new ArrayList();
                     // For Access, the database field holds the file, and there is no server.
-                    arrDbs = privSQLConnection.GetTables("", privDatabase, privDatabaseType, privUsername, privPassword, privUseWindowsAuthentication);
+                    arrTables = privSQLConnection.GetTables("", privDatabase, privDatabaseType, privUsername, privPassword, privUseWindowsAuthentication);
 
                     tvDatabases.Nodes.Add(privSQLConnection.Serverinfo);
                     this.tvDatabases.ImageIndex = 1;
                     this.tvDatabases.SelectedImageIndex = 1;
 
-                    if (arrDbs != null)
+                    if (arrTables != null)
                     {
-                        for (j = 0; j < arrDbs.Count; j++)
+                        for (j = 0; j < arrTables.Count; j++)
                         {
-                            this.tvDatabases.Nodes[0].Nodes.Add(arrDbs[j].ToString());
+                            this.tvDatabases.Nodes[0].Nodes.Add(arrTables[j].ToString());
                             this.tvDatabases.Nodes[0].Nodes[j].ImageKey = "Table";
                             this.tvDatabases.Nodes[0].Nodes[j].SelectedImageIndex = 1;
                         }
