@@ -109,7 +109,7 @@ namespace SQLQueryAgent
             {
                 this.privHighlightColors[0] = Color.Blue;
                 this.privHighlightColors[1] = Color.DarkRed;
-                this.privHighlightColors[2] = Color.FromArgb(255, 0, 255);
+                this.privHighlightColors[2] = Color.Magenta;
             }
 
             // Each list is read separately from syntax.xml; a null result is replaced by the
@@ -451,7 +451,7 @@ namespace SQLQueryAgent
                 {
                     ElementColor1 = Color.Blue;
                     ElementColor2 = Color.DarkRed;
-                    ElementColor3 = Color.FromArgb(255, 0, 255);
+                    ElementColor3 = Color.Magenta;
                 }
 
                 if (i >= 0)
@@ -492,7 +492,7 @@ namespace SQLQueryAgent
                     // Nothing is coloured when the box holds only whitespace.
                     if (myRichTextBox.Text.Trim().Length > 0)
                     {
-                        newText = newText.Substring(0, newText.Length).ToLower();
+                        newText = newText.ToLower();
                         if (privHighlightSQLElements.IndexOf(newText) >= 0)
                         {
                             myRichTextBox.SelectionStart = 0;
