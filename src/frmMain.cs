@@ -492,7 +492,6 @@ namespace SQLQueryAgent
                     // Nothing is coloured when the box holds only whitespace.
                     if (myRichTextBox.Text.Trim().Length > 0)
                     {
-                        newText = newText.ToLower();
                         if (privHighlightSQLElements.IndexOf(newText) >= 0)
                         {
                             myRichTextBox.SelectionStart = 0;
